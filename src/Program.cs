@@ -65,13 +65,13 @@ namespace Updater
 
         public static string Language
         {
-            get { return Thread.CurrentThread.CurrentUICulture.NativeName; }
+            get { return Thread.CurrentThread.CurrentUICulture.EnglishName; }
             set
             {
                 // Length counts every cell of the two-dimensional array, so dividing by the three
                 // columns gives the row count, e.g. 2 languages give Length 6 and 2 rows. Only the
-                // English name column is matched, while the getter returns the native name; an
-                // unmatched value leaves the UI culture unchanged.
+                // English name column is matched, the name that the getter returns; an unmatched
+                // value leaves the UI culture unchanged.
                 for (int i = 0; i < SupportedLanguages.Length / 3; i++)
                     if (SupportedLanguages[i, 0] == value)
                     {

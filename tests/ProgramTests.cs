@@ -54,6 +54,12 @@ namespace Updater.Tests
                 Program.Settings.Language = "French";
                 RunMain();
                 Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
+
+                // The value read from Language is applied again.
+                string saved = Program.Language;
+                Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+                Program.Language = saved;
+                Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
             }
             finally
             {
